@@ -174,7 +174,16 @@ public class Transform : Component {
 	internal List<Transform> children = new List<Transform>();
 	internal Vector3 localPosition;
 	internal Quaternion localRotation = Quaternion.identity;
-	public Transform parent { get => up_; set { up_?.children.Remove(this); up_ = value; value?.children.Add(this); } }
+	// keeps the world position and rotation, as the engine does
+	public Transform parent { get => up_; set {
+		Vector3 p = position;
+		Quaternion r = rotation;
+		up_?.children.Remove(this);
+		up_ = value;
+		value?.children.Add(this);
+		position = p;
+		rotation = r;
+	} }
 	public Vector3 position {
 		get => up_ == null ? localPosition : up_.position + up_.rotation * localPosition;
 		set => localPosition = up_ == null ? value : up_.rotation.inverse * (value - up_.position);
