@@ -63,6 +63,7 @@ public static class scenes {
 		Rigidbody rocket = shell("rocket", boom), gravRocket = shell("grav rocket", boom);
 
 		GameObject enemy = prefab("enemy tank", "enemy");
+		enemy.AddComponent<Collider>();
 		enemy.AddComponent<Rigidbody>();
 		enemytank e = enemy.AddComponent<enemytank>();
 		e.rocket = rocket;
@@ -135,17 +136,20 @@ public static class scenes {
 		return g.AddComponent<T>();
 	}
 
-	// kept out of the scene, for Instantiate
+	// kept out of the scene, for Instantiate; only what is touched gets a box
 	static GameObject prefab(string name, string tag = "Untagged") {
-		GameObject g = thing(name, 0, 0, tag);
+		GameObject g = make(name, 0, 0);
+		g.tag = tag;
+		g.AddComponent<Renderer>();
 		Engine.all.Remove(g);
 		return g;
 	}
 
 	static Rigidbody shell(string name, GameObject explosion) {
 		GameObject g = prefab(name, "rocket");
-		g.GetComponent<Collider>().isTrigger = true;
-		g.GetComponent<Collider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+		Collider box = g.AddComponent<Collider>();
+		box.isTrigger = true;
+		box.size = new Vector3(0.2f, 0.2f, 0.2f);
 		g.AddComponent<rocketScript>().explosion = explosion;
 		return g.AddComponent<Rigidbody>();
 	}
