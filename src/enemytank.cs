@@ -251,6 +251,7 @@ public class enemytank : MonoBehaviour {
 				setupscene.gameState = 2;											//level complete
 			}
 			
+			enabled = false;													//no more steps before the destroy at the frame's end
 			Destroy(gameObject);
 		}
 

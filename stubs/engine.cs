@@ -305,11 +305,11 @@ public static class Engine {
 		Input.acceleration = new Vector3(0, -0.5f, 0); // the device held at rest
 	}
 
-	// one frame of 0.02 s
-	public static void Step() {
+	// one frame, of 0.02 s unless told; fixed steps of 0.02 s run as their time comes
+	public static void Step(float frame = 0.02f) {
 		foreach (MonoBehaviour b in live()) if (!b.awoken && b.gameObject.activeInHierarchy) { b.awoken = true; call(b, "Awake"); }
 		foreach (MonoBehaviour b in live()) if (!b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; call(b, "Start"); }
-		float dt = 0.02f * Time.timeScale;
+		float dt = frame * Time.timeScale;
 		Time.time += dt;
 		for (fixedLeft += dt; fixedLeft > 0.0199f; fixedLeft -= 0.02f) {
 			Time.deltaTime = 0.02f;

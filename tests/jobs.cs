@@ -270,7 +270,7 @@ public class jobs {
 		play(2, "key Return", "wait 0.02");
 		Assert.All(tanks(), t => Assert.InRange(t.moveType, 0, 3));
 		tanks()[1].transform.position = new Vector3(0, -3, 0);
-		run("wait 0.02");
+		Engine.Step(0.06f);	// one frame of three physics steps
 		Assert.Equal((1, 1, "Score 100"), (tanks().Length, setupscene.tanksToKill, text("score")));
 
 		enemytank e = tanks()[0];
