@@ -41,6 +41,7 @@ public class playercontroller : MonoBehaviour
 	float iY;
 	Vector3 rot;
 	Rigidbody rocketClone;
+	bool firePressed;
 		
 	void Start()
 	{	
@@ -85,6 +86,14 @@ public class playercontroller : MonoBehaviour
 			GUI.EndGroup ();
         GUI.EndGroup ();
 	}	
+	// a key press is kept for the next physics step, which not every frame has
+	void Update()
+	{
+		if(Input.GetKeyDown("space") && Time.timeScale>0)
+		{
+			firePressed=true;
+		}
+	}
 	void FixedUpdate()
 	{	
 
@@ -111,8 +120,9 @@ public class playercontroller : MonoBehaviour
 			case 2:
 			forwards=Input.GetAxis("Vertical");
 			turn=Input.GetAxis("Horizontal");
-			if ( Input.GetKeyDown("space"))
+			if (firePressed)
 			{
+				firePressed=false;
 				fire();
 			}
 			rot=new Vector3(0,0,turn);

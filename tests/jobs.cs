@@ -227,6 +227,11 @@ public class jobs {
 		Assert.True(find("fire light").GetComponent<Light>().intensity < first);
 		run("wait 0.6");
 		Assert.Null(find("fire light"));
+		Input.down.Add(KeyCode.Space);
+		Engine.Step(0.01f);	// a frame with no physics step
+		Input.down.Clear();
+		Engine.Step(0.01f);
+		Assert.Equal(2, count("myRocket"));
 
 		play(0, "OnMouseDown start", "touch 860 100 Began", "wait 0.5", "touch");
 		Assert.Equal(1, count("myRocket"));
@@ -360,7 +365,7 @@ public class jobs {
 		Assert.Equal(0.6f, playercontroller.damage + playercontroller.addDamage, 3);
 		run("wait 0.2");
 		Assert.Equal(0.6f, playercontroller.damage, 1);
-		run("wait 0.4", "key Space", "wait 2.8");
+		run("wait 0.4", "key Space", "wait 2.82");	// a key fires in the next physics step
 		Assert.Equal(1, count("myRocket"));
 		run("wait 0.2");
 		Assert.Equal(0, count("myRocket"));
