@@ -48,13 +48,16 @@ public class mineScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After 1 s, explodes at the target's position then removes the target and the mine.
+	/// After 1 s, explodes at the target's position then removes the target, unless a rocket got it
+	/// first, and the mine.
 	/// </summary>
 	IEnumerator blowUpTarget(GameObject go) {
 		
 		yield return new WaitForSeconds(1);
-		Destroy(Instantiate(explosion, go.transform.position, Quaternion.identity), 1);
-		Destroy(go);
+		if (go != null) {
+			Destroy(Instantiate(explosion, go.transform.position, Quaternion.identity), 1);
+			Destroy(go);
+		}
 		Destroy(gameObject);
 	}
 
