@@ -47,9 +47,11 @@ public class rocketScript : MonoBehaviour {
 			playercontroller.damage+=0.5f;
 			playercontroller.addDamage+=0.1f; 
 			Destroy( Instantiate( explosion, transform.position, Quaternion.identity ), 1 );
+			Destroy(gameObject);
+			return;
 		}
 
-		// Anything else the rocket touches still removes it with an explosion.
+		// Anything else the rocket touches removes it with an explosion.
 		Destroy (gameObject);
 		Destroy( Instantiate( explosion, transform.position, Quaternion.identity ), 1 );
 	}
