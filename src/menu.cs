@@ -106,7 +106,7 @@ public class menu : MonoBehaviour {
 	
 	
 	void OnInterstitialFailedToLoad() {
-		
+		Invoke ("startToLoadInterstitials", 20);
 	}
 	
 	
@@ -133,8 +133,9 @@ public class menu : MonoBehaviour {
 			
 		case 3:  //3 amazon
 			
-			// Platform 3 builds a new interstitial with its handlers on every load, replacing the
-			// one from Start.
+			// Platform 3 builds a new interstitial with its handlers on every load, replacing (and
+			// destroying) the one from before.
+			interstitial.Destroy();
 			interstitial = new InterstitialAd("ca-a17");
 			interstitial.OnAdClosed += (object sender, EventArgs args) => {
 				OnInterstitialClosed();

@@ -29,6 +29,7 @@ public class InterstitialAd {
 	public InterstitialAd(string adUnitId) { id = adUnitId; }
 	public void LoadAd(AdRequest request) { loaded = true; }
 	public bool IsLoaded() => loaded;
+	public void Destroy() { loaded = false; }
 
 	// the viewer sees it and closes it at once
 	public void Show() {
