@@ -15,7 +15,7 @@ public class settings : MonoBehaviour {
     {
         // Keeps the screen on while the game runs; NeverSleep is the constant Unity uses to
         // disable display dimming.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         getSettings();
     }
 
