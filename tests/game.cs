@@ -6,8 +6,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of ../shared/jobs.md, played through the start's scenes and commands.
-public class jobs {
+// The game played through the start's scenes and commands: a test for each thing it does.
+public class game {
 
 	StringWriter output = new StringWriter();
 	string printed => output.ToString();
